@@ -115,7 +115,7 @@ namespace AcShowCoordinates.ToolMain
                         if (!_contains)
                         {
                             // Adds a separator only when one is needed, so no empty entry appears.
-                            _trustedPaths += _trustedPaths.EndsWith(";") ? "" : ";";
+                            _trustedPaths += (_trustedPaths == "" || _trustedPaths.EndsWith(";")) ? "" : ";";
                             _trustedPaths += _libraryLocation;
                             Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("TRUSTEDPATHS", _trustedPaths);
                         }
