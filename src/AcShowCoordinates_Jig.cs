@@ -80,6 +80,9 @@ namespace AcShowCoordinates
             WorldGeometry geo = draw.Geometry;
             if (geo != null)
             {
+                draw.SubEntityTraits.Color = 3;
+                geo.WorldLine(_ActualPoint, _CurrentPoint);
+
                 geo.PushOrientationTransform(OrientationBehavior.World);
                 // Text drawn in this transform sits at the cursor offset by 5 drawing units in X
                 // and Y, at Z 0, whatever the cursor's own Z.
@@ -87,12 +90,13 @@ namespace AcShowCoordinates
 
                 ViewTableRecord vtr = _ed.GetCurrentView();
                 double dMaxX = vtr.Height;
+                vtr.Dispose();
                 System.Drawing.Rectangle ScreenResolution = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
                 // Drawing units per screen pixel, so text keeps about the same on-screen size at
                 // any zoom; e.g. a view 300 units high on a 1080-pixel screen gives 300/1080*15,
                 // about 4.
                 double MyRatio = dMaxX / ScreenResolution.Height;
-                _style.TextSize = Convert.ToInt32(MyRatio * 15);
+                _style.TextSize = MyRatio * 15;
 
                 ResultBuffer _return = new ResultBuffer();
                 // Invoke calls the named Lisp function with the base point and the current cursor
@@ -109,12 +113,14 @@ namespace AcShowCoordinates
                 {
                     ResultBuffer rb2 = Autodesk.AutoCAD.ApplicationServices.Core.Application.Invoke(_return);
                     TypedValue[] rbs = rb2.AsArray();
+                    rb2.Dispose();
                     // Only the first value the function returns is shown.
                     resText = rbs[0].Value.ToString();
                 }
                 catch
                 {
                 }
+                _return.Dispose();
 
                 draw.SubEntityTraits.Color = 7;
 
@@ -124,8 +130,6 @@ namespace AcShowCoordinates
                 }
 
                 geo.PushPositionTransform(PositionBehavior.ScreenLocalOrigin, new Point2d(30, 30));
-                draw.SubEntityTraits.Color = 3;
-                geo.WorldLine(_ActualPoint, _CurrentPoint);
 
                 draw.SubEntityTraits.Color = 1;
                 // Resets the size, so the coordinate label uses a fixed 10 while the callback text
@@ -136,6 +140,8 @@ namespace AcShowCoordinates
                 string _DisplayPoint = _ActualPoint.X.ToString("0.00") + "; " + _ActualPoint.Y.ToString("0.00") + "; " + _ActualPoint.Z.ToString("0.00");
                 geo.Text(new Point3d(5, 5, 0), new Vector3d(0, 0, 1), new Vector3d(1, 0, 0), _DisplayPoint, (bool)true, _style);
 
+                geo.PopModelTransform();
+                geo.PopModelTransform();
                 geo.PopModelTransform();
             }
             return true;

@@ -68,9 +68,12 @@ namespace AcShowCoordinates.Tests
 
             Assert.Equal((short)LispDataType.Point3d, _result.TypeCode);
             Assert.Equal(new Point3d(6, 8, 2), _result.Value);
-            Assert.Contains("\nText \"5.00\" at (0,0,0) size ", _drawn);
+            // The stand-in's view is 1000 units high; the size scales with it, unrounded.
+            Assert.Contains("\nText \"5.00\" at (0,0,0) size " + (1000.0 / System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height * 15).ToString(CultureInfo.InvariantCulture), _drawn);
             Assert.Contains(" colour 7 position World (8,9,0)", _drawn);
-            Assert.Contains("\nWorldLine (3,4,0) (0,0,0) colour 3 ", _drawn);
+            // The line joins base point and cursor, with no transform left from a redraw before.
+            Assert.Contains("\nWorldLine (3,4,0) (0,0,0) colour 3 position none", _drawn);
+            Assert.Contains("\nWorldLine (6,8,2) (0,0,0) colour 3 position none", _drawn);
             Assert.Contains("\nText \"3.00; 4.00; 0.00\" at (5,5,0) size 10 colour 1 ", _drawn);
             Assert.Contains("\nText \"10.20\"", _drawn);
             Assert.Contains("\nText \"6.00; 8.00; 2.00\" at (5,5,0) size 10 colour 1 ", _drawn);
@@ -102,7 +105,7 @@ namespace AcShowCoordinates.Tests
             TypedValue _result = Call("move 3,4\nmove 3,4\n", out _drawn, _Origin, Text("NotDefined"));
 
             Assert.Equal((short)LispDataType.Nil, _result.TypeCode);
-            Assert.Equal("\nWorldLine (3,4,0) (0,0,0) colour 3 position ScreenLocalOrigin (30,30)"
+            Assert.Equal("\nWorldLine (3,4,0) (0,0,0) colour 3 position none"
                 + "\nText \"3.00; 4.00; 0.00\" at (5,5,0) size 10 colour 1 position ScreenLocalOrigin (30,30)", _drawn);
         }
     }

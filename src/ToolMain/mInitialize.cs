@@ -75,16 +75,16 @@ namespace AcShowCoordinates.ToolMain
                 // These locals hide the static fields of the same names, so the statics stay unset
                 // until _myInit runs.
                 Document _doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
-                Editor _ed = _doc.Editor;
+                Editor _ed = _doc?.Editor;
 
-                _ed.WriteMessage("\n-+-+-+-+-+-+-+-+-+-+-+-+-+-+-+-+");
-                _ed.WriteMessage("\n" + _Company);
-                _ed.WriteMessage("\n" + _ApplicationNameDisplayed);
+                _ed?.WriteMessage("\n-+-+-+-+-+-+-+-+-+-+-+-+-+-+-+-+");
+                _ed?.WriteMessage("\n" + _Company);
+                _ed?.WriteMessage("\n" + _ApplicationNameDisplayed);
                 foreach (string s in _CommandsDisplayed)
                 {
-                    _ed.WriteMessage("\n" + s);
+                    _ed?.WriteMessage("\n" + s);
                 }
-                _ed.WriteMessage("\n-+-+-+-+-+-+-+-+-+-+-+-+-+-+-+-+");
+                _ed?.WriteMessage("\n-+-+-+-+-+-+-+-+-+-+-+-+-+-+-+-+");
 
 
                 //*********************************** Lisp Pfad für Tools hinzufügen ****************************************

@@ -1,4 +1,5 @@
 // Stand-in for the host's .NET API (Autodesk.AutoCAD.DatabaseServices): the host can't run here.
+using System;
 using System.Collections.Generic;
 using Microsoft.Win32;
 
@@ -20,9 +21,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>
-    /// A list of typed values: the arguments and results of Lisp functions.
+    /// A list of typed values: the arguments and results of Lisp functions. The host's holds
+    /// native memory until it is disposed; the stand-in's holds none.
     /// </summary>
-    public class ResultBuffer
+    public class ResultBuffer : IDisposable
     {
         private List<TypedValue> _Values;
 
@@ -40,6 +42,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             return _Values.ToArray();
         }
+
+        public void Dispose()
+        {
+        }
     }
 
     /// <summary>
@@ -50,11 +56,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>
-    /// A view of the drawing.
+    /// A view of the drawing. The host's wraps a native object until it is disposed; the
+    /// stand-in's wraps none.
     /// </summary>
-    public class ViewTableRecord
+    public class ViewTableRecord : IDisposable
     {
         public double Height { get; set; }
+
+        public void Dispose()
+        {
+        }
     }
 
     /// <summary>

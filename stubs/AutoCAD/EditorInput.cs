@@ -145,10 +145,12 @@ namespace Autodesk.AutoCAD.EditorInput
         /// Runs the jig on the lines of standard input: "move x,y[,z]" moves the cursor and draws
         /// the jig where its sampler reports a change, "x,y[,z]" picks a point, a keyword of the
         /// prompt returns it, the end of input cancels as Esc does, and anything else is refused.
+        /// Each redraw goes to the same view, so a transform it leaves pushed stays in force.
         /// </summary>
         public PromptResult Drag(Jig _jig)
         {
             Point3d _cursor = new Point3d(0, 0, 0);
+            WorldDraw _view = new WorldDraw();
             string _line;
             while ((_line = Console.In.ReadLine()) != null)
             {
@@ -172,7 +174,7 @@ namespace Autodesk.AutoCAD.EditorInput
                 }
                 if (_status == SamplerStatus.OK && _jig is DrawJig)
                 {
-                    ((DrawJig)_jig).WorldDraw(new WorldDraw());
+                    ((DrawJig)_jig).WorldDraw(_view);
                 }
             }
             return new PromptResult(PromptStatus.Cancel, null);
