@@ -13,7 +13,7 @@ namespace AcShowCoordinates.ToolMain
         /// point, the keyword text, or nil.
         /// </summary>
         [LispFunction("AcShowCoordinates")]
-        public static TypedValue lspBlockElementsToLayer(ResultBuffer _arg)
+        public static TypedValue lspAcShowCoordinates(ResultBuffer _arg)
         {
             TypedValue _ret = new TypedValue((int)LispDataType.Nil);
             // A call with no arguments gets an empty buffer, which fails the check below and
