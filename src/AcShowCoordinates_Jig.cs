@@ -91,11 +91,10 @@ namespace AcShowCoordinates
                 ViewTableRecord vtr = _ed.GetCurrentView();
                 double dMaxX = vtr.Height;
                 vtr.Dispose();
-                System.Drawing.Rectangle ScreenResolution = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
                 // Drawing units per screen pixel, so text keeps about the same on-screen size at
                 // any zoom; e.g. a view 300 units high on a 1080-pixel screen gives 300/1080*15,
                 // about 4.
-                double MyRatio = dMaxX / ScreenResolution.Height;
+                double MyRatio = dMaxX / System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
                 _style.TextSize = MyRatio * 15;
 
                 ResultBuffer _return = new ResultBuffer();
@@ -126,7 +125,7 @@ namespace AcShowCoordinates
 
                 if (resText.Trim() != "")
                 {
-                    geo.Text(new Point3d(0, 0, 0), new Vector3d(0, 0, 1), new Vector3d(1, 0, 0), resText, (bool)true, _style);
+                    geo.Text(new Point3d(0, 0, 0), new Vector3d(0, 0, 1), new Vector3d(1, 0, 0), resText, true, _style);
                 }
 
                 geo.PushPositionTransform(PositionBehavior.ScreenLocalOrigin, new Point2d(30, 30));
@@ -138,7 +137,7 @@ namespace AcShowCoordinates
 
                 // Coordinates always show two decimals, separated by "; ".
                 string _DisplayPoint = _ActualPoint.X.ToString("0.00") + "; " + _ActualPoint.Y.ToString("0.00") + "; " + _ActualPoint.Z.ToString("0.00");
-                geo.Text(new Point3d(5, 5, 0), new Vector3d(0, 0, 1), new Vector3d(1, 0, 0), _DisplayPoint, (bool)true, _style);
+                geo.Text(new Point3d(5, 5, 0), new Vector3d(0, 0, 1), new Vector3d(1, 0, 0), _DisplayPoint, true, _style);
 
                 geo.PopModelTransform();
                 geo.PopModelTransform();

@@ -28,7 +28,7 @@ namespace AcShowCoordinates
 
 
             AcShowCoordinates_Jig jig = new AcShowCoordinates_Jig(_ed, _BasePoint, _Keywords, _FunctionName);
-            PromptResult res = _ed.Drag((Jig)jig);
+            PromptResult res = _ed.Drag(jig);
 
             // Cancel or any other status returns nil, which the Lisp caller can test for.
             if (res.Status == PromptStatus.OK || res.Status == PromptStatus.Keyword)

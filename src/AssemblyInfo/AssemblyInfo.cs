@@ -15,8 +15,7 @@ namespace AcShowCoordinates.AssemblyInfo
             System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();
             ApplicationName = myAssembly.GetName().Name;
 
-            string _ApplicationLocation = myAssembly.Location;
-            System.IO.FileInfo _fileName = new System.IO.FileInfo(_ApplicationLocation);
+            System.IO.FileInfo _fileName = new System.IO.FileInfo(myAssembly.Location);
             ApplicationLocation = _fileName.DirectoryName;
             if (!ApplicationLocation.EndsWith("\\"))
             {
