@@ -16,7 +16,7 @@ namespace AcShowCoordinates
     public class AcShowCoordinates_Jig : DrawJig
     {
         Point3d _ActualPoint;
-        Point3d _CurrentPoint;
+        Point3d _BasePoint;
         TextStyle _style;
         Editor _ed;
         List<string> _KeyWords;
@@ -29,12 +29,12 @@ namespace AcShowCoordinates
                 return _ActualPoint;
             }
         }
-        public AcShowCoordinates_Jig(Editor _editor, Point3d _BasePoint, List<string> _kWords, string _FunctionName)
+        public AcShowCoordinates_Jig(Editor _editor, Point3d _basePoint, List<string> _kWords, string _FunctionName)
         {
             _KeyWords = _kWords;
             _LispFunctionName = _FunctionName;
             _ed = _editor;
-            _CurrentPoint = _BasePoint;
+            _BasePoint = _basePoint;
 
             _style = new TextStyle();
             _style.Font = new FontDescriptor("Calibri", false, true, 0, 0);
@@ -81,7 +81,7 @@ namespace AcShowCoordinates
             if (geo != null)
             {
                 draw.SubEntityTraits.Color = 3;
-                geo.WorldLine(_ActualPoint, _CurrentPoint);
+                geo.WorldLine(_ActualPoint, _BasePoint);
 
                 geo.PushOrientationTransform(OrientationBehavior.World);
                 // Text drawn in this transform sits at the cursor offset by 5 drawing units in X
@@ -89,20 +89,20 @@ namespace AcShowCoordinates
                 geo.PushPositionTransform(PositionBehavior.World, new Point3d(_ActualPoint.X + 5, _ActualPoint.Y + 5, 0));
 
                 ViewTableRecord vtr = _ed.GetCurrentView();
-                double dMaxX = vtr.Height;
+                double dViewHeight = vtr.Height;
                 vtr.Dispose();
                 // Drawing units per screen pixel, so text keeps about the same on-screen size at
                 // any zoom; e.g. a view 300 units high on a 1080-pixel screen gives 300/1080*15,
                 // about 4.
-                double MyRatio = dMaxX / System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
+                double MyRatio = dViewHeight / System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
                 _style.TextSize = MyRatio * 15;
 
-                ResultBuffer _return = new ResultBuffer();
+                ResultBuffer _call = new ResultBuffer();
                 // Invoke calls the named Lisp function with the base point and the current cursor
                 // point as its two arguments.
-                _return.Add(new TypedValue((int)LispDataType.Text, _LispFunctionName)); // lispFunction
-                _return.Add(new TypedValue((int)LispDataType.Point3d, _CurrentPoint));
-                _return.Add(new TypedValue((int)LispDataType.Point3d, _ActualPoint));
+                _call.Add(new TypedValue((int)LispDataType.Text, _LispFunctionName)); // lispFunction
+                _call.Add(new TypedValue((int)LispDataType.Point3d, _BasePoint));
+                _call.Add(new TypedValue((int)LispDataType.Point3d, _ActualPoint));
 
                 //Text Information
                 string resText = "";
@@ -110,7 +110,7 @@ namespace AcShowCoordinates
                 // result, leaves the text empty and nothing is drawn for it.
                 try
                 {
-                    ResultBuffer rb2 = Autodesk.AutoCAD.ApplicationServices.Core.Application.Invoke(_return);
+                    ResultBuffer rb2 = Autodesk.AutoCAD.ApplicationServices.Core.Application.Invoke(_call);
                     TypedValue[] rbs = rb2.AsArray();
                     rb2.Dispose();
                     // Only the first value the function returns is shown.
@@ -119,7 +119,7 @@ namespace AcShowCoordinates
                 catch
                 {
                 }
-                _return.Dispose();
+                _call.Dispose();
 
                 draw.SubEntityTraits.Color = 7;
 

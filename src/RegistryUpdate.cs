@@ -36,18 +36,18 @@ namespace AcShowCoordinates
             {
                 using (RegistryKey appsKey = acadKey.CreateSubKey("Applications"))
                 {
-                    using (RegistryKey mordoc = appsKey.CreateSubKey(name))
+                    using (RegistryKey appKey = appsKey.CreateSubKey(name))
                     {
-                        mordoc.SetValue("DESCRIPTION", name, RegistryValueKind.String);
-                        mordoc.SetValue("LOADCTRLS", flags, RegistryValueKind.DWord);
-                        mordoc.SetValue("LOADER", path, RegistryValueKind.String);
-                        mordoc.SetValue("MANAGED", 1, RegistryValueKind.DWord);
+                        appKey.SetValue("DESCRIPTION", name, RegistryValueKind.String);
+                        appKey.SetValue("LOADCTRLS", flags, RegistryValueKind.DWord);
+                        appKey.SetValue("LOADER", path, RegistryValueKind.String);
+                        appKey.SetValue("MANAGED", 1, RegistryValueKind.DWord);
 
                         // Commands are written only when the global and local lists match one for
                         // one, since entry i of one is paired with entry i of the other.
                         if (globCmds.Count == locCmds.Count && globCmds.Count > 0)
                         {
-                            using (RegistryKey cmdKey = mordoc.CreateSubKey("Commands"))
+                            using (RegistryKey cmdKey = appKey.CreateSubKey("Commands"))
                             {
                                 for (int i = 0; i < globCmds.Count; i++)
                                 {
@@ -57,7 +57,7 @@ namespace AcShowCoordinates
                         }
                         if (groups.Count > 0)
                         {
-                            using (RegistryKey cmdKey = mordoc.CreateSubKey("Groups"))
+                            using (RegistryKey cmdKey = appKey.CreateSubKey("Groups"))
                             {
                                 foreach (string acmdg in groups)
                                 {

@@ -21,7 +21,7 @@ namespace AcShowCoordinates.AssemblyInfo
             {
                 ApplicationLocation += "\\";
             }
-            ApplicationFilenBaseName = _fileName.Name.Substring(0, _fileName.Name.Length - _fileName.Extension.Length);
+            ApplicationFileBaseName = _fileName.Name.Substring(0, _fileName.Name.Length - _fileName.Extension.Length);
 
 
 

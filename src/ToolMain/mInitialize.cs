@@ -25,7 +25,7 @@ namespace AcShowCoordinates.ToolMain
 
         protected static string ApplicationName = "";
         protected static string ApplicationLocation = "";
-        protected static string ApplicationFilenBaseName = "";
+        protected static string ApplicationFileBaseName = "";
 
         protected static List<String> CommandsGlobal = new List<string>();
         protected static List<String> CommandsLocal = new List<string>();
@@ -52,11 +52,11 @@ namespace AcShowCoordinates.ToolMain
                 _AutoCADVersion = "R19.100";
             }
 
-            // The constructor fills ApplicationName, ApplicationLocation, ApplicationFilenBaseName
+            // The constructor fills ApplicationName, ApplicationLocation, ApplicationFileBaseName
             // and the command lists, so it must run before the registry call that reads them.
             AssemblyInfo.AssemblyInfo aInf = new AssemblyInfo.AssemblyInfo();
             // Flag value 2 is written as LOADCTRLS; true writes under the current user's hive.
-            RegistryUpdate.CreateDemandLoadingEntries(ApplicationName, ApplicationLocation + ApplicationFilenBaseName + ".dll", CommandsGlobal, CommandsLocal, CommandGroups, 2, true);
+            RegistryUpdate.CreateDemandLoadingEntries(ApplicationName, ApplicationLocation + ApplicationFileBaseName + ".dll", CommandsGlobal, CommandsLocal, CommandGroups, 2, true);
 
 
             // The list is empty here, so the loop adds nothing and only the separator line gets
