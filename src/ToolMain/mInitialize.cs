@@ -49,7 +49,7 @@ namespace AcShowCoordinates.ToolMain
         {
             if (_AutoCADVersion == "")
             {
-                _AutoCADVersion = "R19.100";
+                _AutoCADVersion = AutoCADversion.Version;
             }
 
             // The constructor fills ApplicationName, ApplicationLocation, ApplicationFileBaseName
