@@ -12,7 +12,7 @@ using Xunit;
 namespace AcShowCoordinates.Tests
 {
     /// <summary>
-    /// Job 2: (AcShowCoordinates basept "callback" ["kw" ...]) as the host calls it.
+    /// (AcShowCoordinates basept "callback" ["kw" ...]) as the host calls it.
     /// </summary>
     public class LispFunctionTests
     {

@@ -13,7 +13,7 @@ using Xunit;
 namespace AcShowCoordinates.Tests
 {
     /// <summary>
-    /// Job 1: the host loads the plug-in and calls Initialize.
+    /// The host loads the plug-in and calls Initialize.
     /// </summary>
     public class LoadTests : IDisposable
     {
